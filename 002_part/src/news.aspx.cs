@@ -1,0 +1,128 @@
+using System;
+using System.Data;
+using System.Data.OleDb;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+
+
+public partial class news : System.Web.UI.Page
+{
+	protected Repeater R1;
+	protected Repeater RepeaterN;
+	protected HtmlGenericControl PageSpan;
+	
+	Lucky sqldata  = new Lucky();
+	JScript js = new JScript();
+	public string content;
+	public string title;
+	public string classname="新闻中心";
+	public string id;
+	public string url;
+	public string dj;
+	public string addtime;
+	public string img1;
+    private int pageIndex = 1;
+    private int pageSize = 10;
+    private int pageCount = -1;
+    private int recordCount = -1;
+    	private AdoPagerSh mm_Pager;
+	protected AdoPagerSh m_Pager
+	{
+		get
+		{
+			if( mm_Pager == null)
+			{
+				mm_Pager = new AdoPagerSh();
+			}
+			return mm_Pager;
+		}
+		
+	}
+	public static int pageMax;
+	private string pageurl;
+    
+    
+    
+    protected void Page_Load(object sender, EventArgs e)
+	{
+			id = sqldata.Zero(Request["id"] );
+				if(!IsPostBack)
+                {   
+                    if (id != "0")
+                    {
+                        classname = sqldata.GetValue("select classname from [class] where classid="+id);
+                    }
+
+                    DataSet theds = sqldata.GetDs("select * from [class] where id=4 order by ordernumber desc,classid desc", "temp");
+                    R1.DataSource = theds;
+                    R1.DataBind();
+                    Page.Title =classname ;
+                    DataRow thedr = sqldata.GetDataRow("select * from webinfo");
+                     if (thedr != null)
+                     {
+                        Page.Title = classname  + "-"+thedr["name"].ToString();
+                        HtmlMeta meta1 = new HtmlMeta();
+                        HtmlMeta meta2 = new HtmlMeta();
+                        meta1.Name = "keywords";
+                        meta2.Name = "description";
+                        meta1.Content = thedr["keywords"].ToString();
+                        meta2.Content = thedr["description"].ToString();
+                        Literal l1 = new Literal();
+                        l1.Text = "\r\n";
+                        this.Page.Header.Controls.Add(l1);
+                        this.Page.Header.Controls.Add(meta1);
+                        Literal l2 = new Literal();
+                        l2.Text = "\r\n";
+                        this.Page.Header.Controls.Add(l2);
+                        this.Page.Header.Controls.Add(meta2);
+                     }
+
+
+                     pageurl = "news";
+	                 string unixPageIndex = Request["pageno"];
+	                 if (!string.IsNullOrEmpty(unixPageIndex))
+	                 {
+		                  try
+		                  {
+			               pageIndex = Convert.ToInt32(unixPageIndex);
+		                  }
+		                  catch
+		                  {
+		                  }
+
+		                  if (pageIndex < 1)
+		                  {
+			                 pageIndex = 1;
+		                  }
+	                 }
+
+	                 BindGrid();
+                         
+                }
+
+	}
+
+    
+
+
+    private void BindGrid()
+	{
+		
+		string strsql = "select * from wenzhang where id1=4";
+       
+		string sqllop = "";
+           if (id != "0")
+           { 
+           	pageurl = "news"+id+"-";
+            strsql = "select * from wenzhang where id2=" + id;
+          
+           }
+
+		DataTable dt = m_Pager.ExecutePager( pageIndex, pageSize, sqllop, strsql, "", "ordernumber desc,wenzhangid desc", out pageCount, out recordCount, "wenzhangid");
+	  	
+		RepeaterN.DataSource = dt;
+		RepeaterN.DataBind();
+		PageSpan.InnerHtml = sqldata.PageCute(pageCount, recordCount, pageIndex, pageurl,5 ,pageSize);
+
+	}
+}
