@@ -77,7 +77,7 @@ public class admin_feedback : System.Web.UI.Page, System.Web.SessionState.IRequi
             sqltext = "select * from feedback where id=" + this.feedbackid;
         }
         
-        DataTable dt = this.m_Pager.ExecutePager(this.pageIndex, pageSize, where, sqltext, "", "feedbackid desc", ref pageCount, ref recordCount, "feedbackid");
+        DataTable dt = this.m_Pager.ExecutePager(this.pageIndex, pageSize, where, sqltext, "", "feedbackid desc", out pageCount, out recordCount, "feedbackid");
 
         this.RepeaterN.DataSource = dt;
         this.RepeaterN.DataBind();

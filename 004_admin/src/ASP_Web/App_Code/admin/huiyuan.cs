@@ -95,7 +95,7 @@ public class admin_huiyuan : System.Web.UI.Page, System.Web.SessionState.IRequir
             this.pageurl = "huiyuan.aspx?kw=" + kw1 + "&";
         }
 
-        DataTable dt = this.m_Pager.ExecutePager(this.pageIndex, pageSize, where, sqltext, "", "huiyuanid desc", ref pageCount, ref recordCount, "huiyuanid");
+        DataTable dt = this.m_Pager.ExecutePager(this.pageIndex, pageSize, where, sqltext, "", "huiyuanid desc", out pageCount, out recordCount, "huiyuanid");
 
         this.RepeaterN.DataSource = dt;
         this.RepeaterN.DataBind();

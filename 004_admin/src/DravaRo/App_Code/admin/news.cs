@@ -74,7 +74,7 @@ public class admin_news : System.Web.UI.Page, System.Web.SessionState.IRequiresS
         string sqltext = "select * from news ";
         string where = "";
 
-        DataTable dt = this.m_Pager.ExecutePager(this.pageIndex, pageSize, where, sqltext, "", "ordernumber desc,newsid desc", ref pageCount, ref recordCount, "newsid");
+        DataTable dt = this.m_Pager.ExecutePager(this.pageIndex, pageSize, where, sqltext, "", "ordernumber desc,newsid desc", out pageCount, out recordCount, "newsid");
 
         this.RepeaterN.DataSource = dt;
         this.RepeaterN.DataBind();

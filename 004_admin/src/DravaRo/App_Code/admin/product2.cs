@@ -93,7 +93,7 @@ public class admin_product : System.Web.UI.Page, System.Web.SessionState.IRequir
             sqltext = "select * from product where id2=" + id1 + " or id3=" + id1 + "";
         }
 
-        DataTable dt = this.m_Pager.ExecutePager(this.pageIndex, pageSize, where, sqltext, "", "ordernumber desc,productid desc", ref pageCount, ref recordCount, "productid");
+        DataTable dt = this.m_Pager.ExecutePager(this.pageIndex, pageSize, where, sqltext, "", "ordernumber desc,productid desc", out pageCount, out recordCount, "productid");
 
         this.RepeaterN.DataSource = dt;
         this.RepeaterN.DataBind();

@@ -1,0 +1,4 @@
+public partial class admin_left
+{
+    protected global::System.Web.UI.WebControls.Repeater R1;
+}
