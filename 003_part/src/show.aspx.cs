@@ -34,14 +34,14 @@ public partial class show : System.Web.UI.Page
         if (table_Id == "wenzhang")
         {
 
-            kid2 = sqldata.Zero("id1");
+            kid2 = sqldata.Zero(Request["id1"]);
             int id1Value;
             if (kid2 != "0" && int.TryParse(kid2, out id1Value))
             {
                 sql = sql + " and id1=" + id1Value;
             }
 
-            kid = sqldata.Zero("wenzhangid");
+            kid = sqldata.Zero(Request["wenzhangid"]);
             int wenzhangIdValue;
             if (kid != "0" && int.TryParse(kid, out wenzhangIdValue))
             {
@@ -58,7 +58,7 @@ public partial class show : System.Web.UI.Page
                 send = send + "[title]" + dset.Tables[0].Rows[i]["title"].ToString() + "[/title]" + "<hr>";
                 send = send + "[img1]" + dset.Tables[0].Rows[i]["img1"].ToString() + "[/img1]" + "<hr>";
                 send = send + "[id1]" + dset.Tables[0].Rows[i]["id1"].ToString() + "[/id1]" + "<hr>";
-                send = send + "[id2]" + dset.Tables[0].Rows[i]["id1"].ToString() + "[/id2]" + "<hr>";
+                send = send + "[id2]" + dset.Tables[0].Rows[i]["id2"].ToString() + "[/id2]" + "<hr>";
                 send = send + "[content]" + dset.Tables[0].Rows[i]["content"].ToString() + "[/content]" +
                     "{<hr>}";
             }
