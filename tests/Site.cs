@@ -101,7 +101,7 @@ public sealed class Browser
 {
     readonly CookieContainer cookies = new CookieContainer();
     readonly HttpClient http;
-    Uri last;
+    readonly Dictionary<string, Uri> addresses = new Dictionary<string, Uri>();
 
     public Browser(string url)
     {
@@ -117,13 +117,13 @@ public sealed class Browser
     string Send(HttpRequestMessage request)
     {
         var response = http.SendAsync(request).Result;
-        last = response.RequestMessage.RequestUri;
         string body = response.Content.ReadAsStringAsync().Result;
+        addresses[body] = response.RequestMessage.RequestUri;
         Assert.True(response.IsSuccessStatusCode, body);
         return body;
     }
 
-    // Posts the page's form back as a browser would on a click of button; fields replace the form's values
+    // Posts the page's form back as a browser would on a click of the button named; fields replace the form's values
     // (a null value leaves the field out, as an unchecked box), files are uploaded as (name, file name, bytes).
     public string Submit(string page, string button, params (string name, string value)[] fields) => Submit(page, button, fields, new (string, string, byte[])[0]);
 
@@ -142,23 +142,21 @@ public sealed class Browser
         }
         foreach (var (name, value) in fields)
         {
-            string key = values.Select(v => v.Key).FirstOrDefault(k => k == name || k.EndsWith("$" + name)) ?? name;
-            values.RemoveAll(v => v.Key == key);
-            if (value != null) values.Add(new KeyValuePair<string, string>(key, value));
+            values.RemoveAll(v => v.Key == name);
+            if (value != null) values.Add(new KeyValuePair<string, string>(name, value));
         }
-        string buttonName = Regex.Match(form.Value, "name=\"([^\"]*\\b" + Regex.Escape(button) + ")\"").Groups[1].Value;
-        values.Add(new KeyValuePair<string, string>(buttonName == "" ? button : buttonName, "click"));
+        values.Add(new KeyValuePair<string, string>(button, "click"));
         HttpContent content = new FormUrlEncodedContent(values);
-        if (files.Length > 0)
+        if (files.Length > 0 || form.Value.Contains("multipart/form-data"))
         {
             var multipart = new MultipartFormDataContent();
             foreach (var v in values) multipart.Add(new StringContent(v.Value), v.Key);
             foreach (var (name, file, data) in files)
-                multipart.Add(new ByteArrayContent(data), Regex.Match(form.Value, "name=\"([^\"]*\\b" + Regex.Escape(name) + ")\"").Groups[1].Value, file);
+                multipart.Add(new ByteArrayContent(data), name, file);
             content = multipart;
         }
         string action = WebUtility.HtmlDecode(Attribute(Regex.Match(form.Value, "<form[^>]*>").Value, "action"));
-        return Post(new Uri(last, action).ToString(), content);
+        return Post(new Uri(addresses[page], action).ToString(), content);
     }
 
     static string Attribute(string tag, string name)

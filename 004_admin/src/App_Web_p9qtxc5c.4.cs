@@ -39,6 +39,7 @@ public class admin_class : System.Web.UI.Page, System.Web.SessionState.IRequires
                 js.AlertBack("请先删除此分类下的内容");
                 return;
             }
+            sqldata.AddData("delete from [class] where classid=" + SqlText.Number(Request["classid"]));
             Response.Redirect("class.aspx?id=" + Request["id"] + "&classid=" + Request["id"]);
             Response.End();
 

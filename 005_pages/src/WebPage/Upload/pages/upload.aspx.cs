@@ -48,7 +48,7 @@ public partial class upload : System.Web.UI.Page
                 //自定义文件名
                 string newfilename = sqldata.rndNum() + "." + extension;
                 //文件上传
-                Request.Files[i].SaveAs(path + "\\" + newfilename);
+                Request.Files[i].SaveAs(path + newfilename);
                 Response.Write(newfilename);
 
             }
