@@ -78,7 +78,7 @@ public class admin_pimg : System.Web.UI.Page, System.Web.SessionState.IRequiresS
 
             string newimgurl = this.sqldata.Upload_Img(Server.MapPath("../upload/"), fileupnew);
             
-            string sql2 = "update [pimg] set title='" + newtitle + "', ordernumber='" + newordernumber + "',img='" + newimgurl + "' where pimgid=" + v1;
+            string sql2 = "update [pimg] set title='" + newtitle + "', ordernumber='" + newordernumber + "',img1='" + newimgurl + "' where pimgid=" + v1;
             if (string.IsNullOrEmpty(newimgurl))
             {
                 sql2 = "update [pimg] set title='" + newtitle + "',ordernumber='" + newordernumber + "' where pimgid=" + v1;
