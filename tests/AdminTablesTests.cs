@@ -1,6 +1,5 @@
 using System.Net.Http;
 using System.Collections.Generic;
-using System.Text.RegularExpressions;
 using Xunit;
 
 [Collection("site")]
@@ -8,9 +7,6 @@ public class AdminTablesTests
 {
     readonly Site site;
     public AdminTablesTests(Site site) { this.site = site; }
-
-    static string Row(string page, string hidden, string value) =>
-        Regex.Match(page, "name=\"(RepeaterN\\$ctl\\d+)\\$" + hidden + "\" value=\"" + value + "\"").Groups[1].Value;
 
     [Fact]
     public void BannersAreAddedUpdatedAndDeleted()
@@ -21,7 +17,7 @@ public class AdminTablesTests
         string id = site.Sql("select youqingid from youqing where title='Spring Banner'");
 
         string page = admin.Get("admin/youqing.aspx");
-        string row = Row(page, "youqingid", id);
+        string row = Site.Row(page, "youqingid", id);
         Assert.Matches("<option selected=\"selected\" value=\"首页banner\">", page);
         admin.Submit(page, row + "$Update", (row + "$Title", "Partner"), (row + "$Lb", "友情链接"));
         Assert.Equal("Partner|友情链接|upload/spring.jpg", site.Sql($"select title, lb, img1 from youqing where youqingid={id}"));
@@ -44,7 +40,7 @@ public class AdminTablesTests
         Assert.Equal("/about.aspx|About SEO|new words|about text", site.Sql($"select url, title, keywords, description from seo where seoid={id}"));
 
         string page = admin.Get("admin/seo.aspx");
-        string row = Row(page, "seoid", id);
+        string row = Site.Row(page, "seoid", id);
         admin.Submit(page, row + "$Update", (row + "$Title", "About Us SEO"), (row + "$Ordernumber", "7"));
         Assert.Equal("About Us SEO|7", site.Sql($"select title, ordernumber from seo where seoid={id}"));
 
@@ -112,10 +108,7 @@ public class AdminTablesTests
         Assert.Contains($"<a href=\"adminE.aspx?id={id}\">", admin.Get("admin/admin.aspx"));
 
         admin.Submit(admin.Get($"admin/adminE.aspx?id={id}"), "Btn", ("username", "chief"), ("password", "pass2"), ("password1", "pass2"));
-        var chief = site.Browser();
-        string login = chief.Get("admin/login.aspx");
-        chief.Get("imagecode.aspx");
-        Assert.Contains("window.location='default.aspx'", chief.Submit(login, "Button1", ("admin", "chief"), ("password", "pass2"), ("yzm", chief.Cookie("yzm_code"))));
+        Assert.Contains("当前用户：chief", site.Admin("chief", "pass2").Get("admin/top.aspx"));
 
         admin.Get($"admin/admin.aspx?action=del&id={id}");
         Assert.Equal("", site.Sql($"select username from admin where id={id}"));
@@ -175,7 +168,7 @@ public class AdminTablesTests
 
         string page = admin.Get(url);
         Assert.Contains($"<img src=\"../{first}\"", page);
-        string row = Row(page, "pimgid", id);
+        string row = Site.Row(page, "pimgid", id);
         admin.Submit(page, row + "$Update", new[] { (row + "$Title", "Front") }, new[] { (row + "$fileUp", "front.png", new byte[] { 2 }) });
         Assert.Matches("^Front\\|upload/[0-9a-f]+\\.png$", site.Sql($"select title, img1 from pimg where pimgid={id}"));
 

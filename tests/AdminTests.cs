@@ -1,6 +1,5 @@
 using System.IO;
 using System.Net.Http;
-using System.Text.RegularExpressions;
 using Xunit;
 
 [Collection("site")]
@@ -8,10 +7,6 @@ public class AdminTests
 {
     readonly Site site;
     public AdminTests(Site site) { this.site = site; }
-
-    // The name prefix (RepeaterN$ctlNN) of the repeater row whose hidden field holds value.
-    static string Row(string page, string hidden, string value) =>
-        Regex.Match(page, "name=\"(RepeaterN\\$ctl\\d+)\\$" + hidden + "\" value=\"" + value + "\"").Groups[1].Value;
 
     [Fact]
     public void LoginChecksTheCodeThenTheCredentials()
@@ -64,7 +59,7 @@ public class AdminTests
         Assert.Contains("<a href=\"wenzhang.aspx?classid=2\">", admin.Get("admin/left.aspx"));
 
         string page = admin.Get(url);
-        string row = Row(page, "Classid", id);
+        string row = Site.Row(page, "Classid", id);
         admin.Submit(page, row + "$Update", (row + "$Classname", "Renamed Section"));
         Assert.Equal("Renamed Section|3", site.Sql($"select classname, ordernumber from class where classid={id}"));
 
@@ -137,7 +132,7 @@ public class AdminTests
         string page = admin.Get(url);
         Assert.Contains($"<img src=\"../{second}\"", page);
 
-        string row = Row(page, "wimgid", id);
+        string row = Site.Row(page, "wimgid", id);
         admin.Submit(page, row + "$Update", (row + "$Title", "Front View"));
         Assert.Equal($"Front View|{first}", site.Sql($"select title, img1 from wimg where wimgid={id}"));
 

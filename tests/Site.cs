@@ -75,16 +75,20 @@ public sealed class Site : IDisposable
 
     public Browser Browser() => new Browser(Url);
 
-    public Browser Admin()
+    // A browser signed in to the admin area, by default as the README's administrator.
+    public Browser Admin(string user = "admin", string password = "admin888")
     {
         var browser = Browser();
         string page = browser.Get("admin/login.aspx");
         browser.Get("imagecode.aspx");
-        string code = browser.Cookie("yzm_code");
-        browser.Submit(page, "Button1", ("admin", "admin"), ("password", "admin888"), ("yzm", code));
+        browser.Submit(page, "Button1", ("admin", user), ("password", password), ("yzm", browser.Cookie("yzm_code")));
         Assert.NotEqual("", browser.Cookie("cookiemt1"));
         return browser;
     }
+
+    // The name prefix (RepeaterN$ctlNN) of the repeater row whose hidden field holds value.
+    public static string Row(string page, string hidden, string value) =>
+        Regex.Match(page, "name=\"(RepeaterN\\$ctl\\d+)\\$" + hidden + "\" value=\"" + value + "\"").Groups[1].Value;
 
     public void Dispose()
     {
