@@ -26,6 +26,7 @@ http {
   scgi_temp_path $run/scgi;
   server {
     listen 127.0.0.1:$port;
+    charset utf-8;
     root $site;
     index default.aspx;
     location / {

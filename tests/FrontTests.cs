@@ -179,5 +179,6 @@ public class FrontTests
         Assert.DoesNotContain("Show First", filtered);
         Assert.DoesNotContain("Home News", filtered);
         Assert.Contains("[title]Show First[/title]", browser.Get("show.aspx?table=wenzhang&id1=3"));
+        Assert.Equal("utf-8", new HttpClient().GetAsync(site.Url + "show.aspx?table=class").Result.Content.Headers.ContentType.CharSet);
     }
 }
