@@ -39,13 +39,14 @@ public class AdminTests
     public void WebinfoIsSavedAndShownOnTheHomePage()
     {
         var admin = site.Admin();
-        admin.Submit(admin.Get("admin/webinfo.aspx"), "Btn", ("name", "Saved Site"), ("company", "Saved Company"), ("tel", "010-8888"), ("img1", "upload/logo.png"));
+        admin.Submit(admin.Get("admin/webinfo.aspx"), "Btn", ("name", "Saved Site"), ("company", "Saved Company"), ("tel", "010-8888"), ("img1", "upload/logo.png"), ("content", "版权所有<br>京ICP备1号"));
 
         Assert.Contains("value=\"Saved Company\"", admin.Get("admin/webinfo.aspx"));
         string home = site.Browser().Get("");
         Assert.Matches("<title>\\s*Saved Site\\s*</title>", home);
         Assert.Contains("<img src=\"upload/logo.png\" alt=\"Saved Company\" />", home);
         Assert.Contains("电话：010-8888", home);
+        Assert.Contains("版权所有<br>京ICP备1号", home);
     }
 
     [Fact]

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" Inherits="admin_webinfo" %>
+<%@ Page Language="C#" Inherits="admin_webinfo" ValidateRequest="false" %>
 <!DOCTYPE html>
 <html>
 <head><meta charset="utf-8" /><title>网站信息</title><script src="admin.js"></script></head>
