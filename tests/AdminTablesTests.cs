@@ -123,8 +123,9 @@ public class AdminTablesTests
         Assert.Equal("7|7|1|<p>table body</p>", site.Sql($"select id1, id2, dj, content from news where newsid={id}"));
         Assert.Matches("<td>Table News</td>\\s*<td>公司新闻</td>", admin.Get("admin/news.aspx"));
 
-        admin.Submit(admin.Get($"admin/newsE.aspx?classid=3&newsid={id}"), "Btn", ("title", "Table News Edited"), ("flag", "on"));
-        Assert.Equal("Table News Edited|1", site.Sql($"select title, flag from news where newsid={id}"));
+        string link = System.Text.RegularExpressions.Regex.Match(admin.Get("admin/news.aspx"), $"href=\"(newsE.aspx[^\"]*newsid={id})\">修改").Groups[1].Value;
+        admin.Submit(admin.Get("admin/" + System.Net.WebUtility.HtmlDecode(link)), "Btn", ("title", "Table News Edited"), ("flag", "on"));
+        Assert.Equal("Table News Edited|1|7", site.Sql($"select title, flag, id1 from news where newsid={id}"));
 
         admin.Get($"admin/news.aspx?action=del&newsid={id}");
         Assert.Equal("", site.Sql($"select title from news where newsid={id}"));

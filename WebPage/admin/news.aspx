@@ -12,7 +12,7 @@
             <td><%# Eval("title") %></td>
             <td><%# class_name(Eval("id2").ToString()) %></td>
             <td><%# Eval("addtime", "{0:yyyy-MM-dd}") %></td>
-            <td><a href="newsE.aspx?classid=<%# Eval("id1") %>&newsid=<%# Eval("newsid") %>">修改</a>
+            <td><a href="newsE.aspx?classid=3&newsid=<%# Eval("newsid") %>">修改</a>
                 <a href="news.aspx?action=del&newsid=<%# Eval("newsid") %>" onclick="return confirm('确定删除吗?')">删除</a></td>
         </tr>
         </ItemTemplate></asp:Repeater>
