@@ -90,6 +90,17 @@ public class AdminTablesTests
         Assert.DoesNotContain("<td>Zhang Member</td>", admin.Get("admin/huiyuan.aspx?lb=企业会员"));
         Assert.Contains("<td>Wang Member</td>", admin.Get("admin/huiyuan.aspx?lb=vip"));
 
+        for (int i = 0; i < 11; i++)
+            site.Sql($"insert into huiyuan(username,realname,tel,lb) values('p{i}','Paged {i}','177{i}','团体会员')");
+        Assert.Contains("href=\"huiyuan.aspx?kw=177&pageno=2\"", admin.Submit(admin.Get("admin/huiyuan.aspx"), "BtnS", ("Kw", "177")));
+        string searched = admin.Get("admin/huiyuan.aspx?kw=177&pageno=2");
+        Assert.Contains("<td>Paged 0</td>", searched);
+        Assert.DoesNotContain("Member</td>", searched);
+        string kind = admin.Get("admin/huiyuan.aspx?lb=团体会员&pageno=2");
+        Assert.Contains("<td>Paged 0</td>", kind);
+        Assert.Contains("href=\"huiyuan.aspx?lb=团体会员&pageno=1\"", kind);
+        Assert.DoesNotContain("Member</td>", kind);
+
         string edit = admin.Get($"admin/huiyuanE.aspx?huiyuanid={id}");
         Assert.Contains("value=\"Zhang Member\"", edit);
         admin.Submit(edit, "Btn", ("realname", "Zhang Renamed"), ("Lb", "企业会员"), ("Vip", "on"), ("Fenxishiid", analyst));

@@ -50,6 +50,7 @@ public class admin_huiyuan : System.Web.UI.Page, System.Web.SessionState.IRequir
         if (!this.IsPostBack)
         {
             this.pageurl = "huiyuan.aspx?";
+            this.Kw.Value = Request["kw"];
 
             string s1 = Request["pageno"];
             if (!string.IsNullOrEmpty(s1))
@@ -92,7 +93,7 @@ public class admin_huiyuan : System.Web.UI.Page, System.Web.SessionState.IRequir
             {
                 sqltext = "select * from huiyuan where lb='" + lb.Replace("'", "''") + "'";
             }
-            this.pageurl = "huiyuan.aspx?kw=" + kw1 + "&";
+            this.pageurl = "huiyuan.aspx?lb=" + lb + "&";
         }
 
         DataTable dt = this.m_Pager.ExecutePager(this.pageIndex, pageSize, where, sqltext, "", "huiyuanid desc", out pageCount, out recordCount, "huiyuanid");
