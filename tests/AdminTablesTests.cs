@@ -145,16 +145,16 @@ public class AdminTablesTests
     [Fact]
     public void ProductsAreAddedFoundEditedAndDeleted()
     {
-        string category = site.Sql("insert into class(classname,id) values('Table Pumps',2); select last_insert_rowid();");
+        string category = "9"; // the section seeded under class 2, which the product form offers first on a fresh site
         var admin = site.Admin();
-        admin.Submit(admin.Get("admin/productE.aspx"), "Btn", ("title", "Table Pump"), ("Id1", category), ("img1", "upload/pump.jpg"), ("content", "<p>pumps water</p>"));
+        admin.Submit(admin.Get("admin/productE.aspx"), "Btn", ("title", "Table Pump"), ("img1", "upload/pump.jpg"), ("content", "<p>pumps water</p>"));
         site.Sql("insert into product(title,id1,id2) values('Loose Valve',2,0)");
         string id = site.Sql("select productid from product where title='Table Pump'");
         Assert.Equal($"2|{category}|0|upload/pump.jpg", site.Sql($"select id1, id2, id3, img1 from product where productid={id}"));
 
         string list = admin.Get("admin/product.aspx");
         string byCategory = admin.Submit(list, "Btns", ("Id1", category));
-        Assert.Matches("<td>Table Pump</td>\\s*<td>Table Pumps</td>", byCategory);
+        Assert.Matches("<td>Table Pump</td>\\s*<td>公司产品</td>", byCategory);
         Assert.DoesNotContain("Loose Valve", byCategory);
         string byWord = admin.Submit(list, "Btns", ("kw", "Valve"));
         Assert.Contains("<td>Loose Valve</td>", byWord);

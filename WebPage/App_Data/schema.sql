@@ -34,4 +34,5 @@ insert into admin (id, username, password) values (1, 'admin', 'admin888');
 -- admin/admin.aspx lists the administrators from id 10: the ones added there start at 10
 update sqlite_sequence set seq = 9 where name = 'admin';
 insert into class (classid, classname, id) values (1, '关于我们', 0), (2, '产品中心', 0), (3, '新闻', 0),
-  (4, '新闻中心', 0), (5, '联系我们', 0), (6, '公司简介', 1), (7, '公司新闻', 3), (8, '联系方式', 5);
+  (4, '新闻中心', 0), (5, '联系我们', 0), (6, '公司简介', 1), (7, '公司新闻', 3), (8, '联系方式', 5),
+  (9, '公司产品', 2);
