@@ -1,4 +1,6 @@
+using System.Net;
 using System.Net.Http;
+using System.Text.RegularExpressions;
 using System.Collections.Generic;
 using Xunit;
 
@@ -132,10 +134,11 @@ public class AdminTablesTests
         admin.Submit(admin.Get("admin/newsE.aspx"), "Btn", ("title", "Table News"), ("content", "<p>table body</p>"));
         string id = site.Sql("select newsid from news where title='Table News'");
         Assert.Equal("7|7|1|<p>table body</p>", site.Sql($"select id1, id2, dj, content from news where newsid={id}"));
-        Assert.Matches("<td>Table News</td>\\s*<td>公司新闻</td>", admin.Get("admin/news.aspx"));
+        string list = admin.Get("admin/news.aspx");
+        Assert.Matches("<td>Table News</td>\\s*<td>公司新闻</td>", list);
 
-        string link = System.Text.RegularExpressions.Regex.Match(admin.Get("admin/news.aspx"), $"href=\"(newsE.aspx[^\"]*newsid={id})\">修改").Groups[1].Value;
-        admin.Submit(admin.Get("admin/" + System.Net.WebUtility.HtmlDecode(link)), "Btn", ("title", "Table News Edited"), ("flag", "on"));
+        string link = Regex.Match(list, $"href=\"(newsE.aspx[^\"]*newsid={id})\">修改").Groups[1].Value;
+        admin.Submit(admin.Get("admin/" + WebUtility.HtmlDecode(link)), "Btn", ("title", "Table News Edited"), ("flag", "on"));
         Assert.Equal("Table News Edited|1|7", site.Sql($"select title, flag, id1 from news where newsid={id}"));
 
         admin.Get($"admin/news.aspx?action=del&newsid={id}");
