@@ -1,3 +1,4 @@
+using System.IO;
 using System.Net;
 using System.Net.Http;
 using System.Text.RegularExpressions;
@@ -189,5 +190,9 @@ public class AdminTablesTests
 
         admin.Get($"admin/pimg.aspx?action=del&pimgid={id}&productid={product}");
         Assert.Equal("0", site.Sql($"select count(*) from pimg where productid={product}"));
+
+        admin.Submit(admin.Get(url), "Btn", new[] { ("title", "Script"), ("ordernumber", "1") }, new[] { ("fileUp", "page.aspx", new byte[] { 1 }) });
+        Assert.Equal("", site.Sql($"select img1 from pimg where productid={product}"));
+        Assert.Empty(Directory.GetFiles(Path.Combine(site.Root, "upload"), "*.aspx"));
     }
 }

@@ -21,7 +21,7 @@ public class AdminTests
         Assert.Contains("alert('用户名或者密码错误')", browser.Submit(page, "Button1", ("admin", "admin"), ("password", "wrong"), ("yzm", code)));
         Assert.Equal("", browser.Cookie("cookiemt1"));
         Assert.Contains("window.location='default.aspx'", browser.Submit(page, "Button1", ("admin", "admin"), ("password", "admin888"), ("yzm", code)));
-        Assert.Equal("username=admin", browser.Cookie("cookiemt1"));
+        Assert.DoesNotContain("admin", browser.Cookie("cookiemt1")); // signed and encrypted, not the plain name
         Assert.Contains("<frame src=\"left.aspx\"", browser.Get("admin/default.aspx"));
         Assert.Contains("当前用户：admin", browser.Get("admin/top.aspx"));
     }

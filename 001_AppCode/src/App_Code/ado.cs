@@ -31,7 +31,7 @@ public class AdoPagerSh
     /// <param name="dbPath">数据库路径</param>
     private void CreateConn(string dbPath)
     {
-        m_ConnString = "provider=microsoft.jet.oledb.4.0;data source=" + HttpContext.Current.Server.MapPath(ConfigurationSettings.AppSettings["dbname"].ToString());
+        m_ConnString = "provider=microsoft.jet.oledb.4.0;data source=" + HttpContext.Current.Server.MapPath(string.IsNullOrEmpty(dbPath) ? ConfigurationSettings.AppSettings["dbname"].ToString() : dbPath);
         m_Conn = new OleDbConnection(m_ConnString);
     }
     /// <summary>

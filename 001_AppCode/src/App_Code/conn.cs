@@ -9,6 +9,7 @@ using System.Net.Mail;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Web;
+using System.Web.Security;
 using System.Web.UI.WebControls;
 
 public class JScript
@@ -99,7 +100,7 @@ public class JScript
     /// <param name="url">跳转到地址</param>	
     public void OpenWin(string url, int width, int height)
     {
-        string js = "<Script language='JavaScript'>window.open('" + url + "','','left=(screen.width-" + width + ")/2,top=(screen.height-" + height + "t)/2,width=" + width + ",height=" + height + ",scrollbars=yes');</Script>";
+        string js = "<Script language='JavaScript'>window.open('" + url + "','','left=' + (screen.width-" + width + ")/2 + ',top=' + (screen.height-" + height + ")/2 + ',width=" + width + ",height=" + height + ",scrollbars=yes');</Script>";
         HttpContext.Current.Response.Write(js);
     }
     /// <summary>
@@ -118,10 +119,9 @@ public class JScript
     public void XmlSend(string url)
     {
         string js = "<Script language='JavaScript'>";
-        js += "var xmlhttp = new ActiveXObject('Microsoft.XMLHTTP');";
-        js += "xmlhttp.Open('" + url + "',url,false);";
-        js += "xmlhttp.Send();";
-        js += "return xmlhttp.responseText;";
+        js += "var xmlhttp = new XMLHttpRequest();";
+        js += "xmlhttp.open('GET','" + url + "',false);";
+        js += "xmlhttp.send();";
         js += "</Script>";
         HttpContext.Current.Response.Write(js);
     }
@@ -148,13 +148,37 @@ public class JScript
 
 public class loginuser
 {
+    //读取登录时签发的cookie(FormsAuthentication加密的票据),没有、被改动或已过期时为null
+    private static HttpCookie GetCookie(string name)
+    {
+        HttpCookie tmpCookie = HttpContext.Current.Request.Cookies.Get(name);
+        if (tmpCookie == null)
+        {
+            return null;
+        }
+        FormsAuthenticationTicket ticket;
+        try
+        {
+            ticket = FormsAuthentication.Decrypt(tmpCookie.Value);
+        }
+        catch (Exception)
+        {
+            return null;
+        }
+        if (ticket == null || ticket.Expired || ticket.Name != name)
+        {
+            return null;
+        }
+        return new HttpCookie(name, ticket.UserData);
+    }
+
     //得到用户ID
     public static int HuiyuanID
     {
         get
         {
             int tmpHuiyuanID = 0;
-            HttpCookie tmpCookie = HttpContext.Current.Request.Cookies.Get("cookiemt");
+            HttpCookie tmpCookie = GetCookie("cookiemt");
             if (tmpCookie != null)
             {
                 tmpHuiyuanID = int.Parse(HttpContext.Current.Server.UrlDecode(tmpCookie["huiyuanid"].ToString()));
@@ -169,7 +193,7 @@ public class loginuser
         get
         {
             string tmpUserName = "";
-            HttpCookie tmpCookie = HttpContext.Current.Request.Cookies.Get("cookiemt");
+            HttpCookie tmpCookie = GetCookie("cookiemt");
             if (tmpCookie != null)
             {
                 tmpUserName = HttpContext.Current.Server.UrlDecode(tmpCookie["username"].ToString());
@@ -183,9 +207,10 @@ public class loginuser
     {
         get
         {
-            if (HttpContext.Current.Request.Cookies.Get("cookiemt")["realname"] != null)
+            HttpCookie tmpCookie = GetCookie("cookiemt");
+            if (tmpCookie != null && tmpCookie["realname"] != null)
             {
-                return HttpContext.Current.Server.UrlDecode(HttpContext.Current.Request.Cookies.Get("cookiemt")["realname"].ToString());
+                return HttpContext.Current.Server.UrlDecode(tmpCookie["realname"].ToString());
             }
             else
             {
@@ -200,7 +225,7 @@ public class loginuser
         get
         {
             string strCateInPower = "";
-            HttpCookie tmpCookie = HttpContext.Current.Request.Cookies.Get("cookiemt");
+            HttpCookie tmpCookie = GetCookie("cookiemt");
             if (tmpCookie != null)
             {
                 strCateInPower = HttpContext.Current.Server.UrlDecode(tmpCookie["lb"].ToString());
@@ -214,9 +239,10 @@ public class loginuser
     {
         get
         {
-            if (HttpContext.Current.Request.Cookies.Get("cookiemt")["ip"] != null)
+            HttpCookie tmpCookie = GetCookie("cookiemt");
+            if (tmpCookie != null && tmpCookie["ip"] != null)
             {
-                return HttpContext.Current.Request.Cookies.Get("cookiemt")["ip"].ToString();
+                return tmpCookie["ip"].ToString();
             }
             else
             {
@@ -230,9 +256,10 @@ public class loginuser
     {
         get
         {
-            if (HttpContext.Current.Request.Cookies.Get("cookiemt")["logtime"] != null)
+            HttpCookie tmpCookie = GetCookie("cookiemt");
+            if (tmpCookie != null && tmpCookie["logtime"] != null)
             {
-                return HttpContext.Current.Request.Cookies.Get("cookiemt")["logtime"].ToString();
+                return tmpCookie["logtime"].ToString();
             }
             else
             {
@@ -247,7 +274,7 @@ public class loginuser
         get
         {
             string tmpUserName = "";
-            HttpCookie tmpCookie = HttpContext.Current.Request.Cookies.Get("cookiemt1");
+            HttpCookie tmpCookie = GetCookie("cookiemt1");
             if (tmpCookie != null)
             {
                 tmpUserName = HttpContext.Current.Server.UrlDecode(tmpCookie["username"].ToString());
@@ -411,15 +438,16 @@ public class Lucky
     }
 
     /// <summary>
-    /// 上传图片到folder,返回"upload/文件名",没有文件时返回""
+    /// 上传图片到folder,返回"upload/文件名",没有文件或不是图片(gif,jpg,bmp,jpeg,png)时返回""
     /// </summary>
     public string Upload_Img(string folder, FileUpload fileUpload)
     {
-        if (!fileUpload.HasFile)
+        string extension = Path.GetExtension(fileUpload.FileName).ToLower();
+        if (!fileUpload.HasFile || Array.IndexOf(new string[] { ".gif", ".jpg", ".bmp", ".jpeg", ".png" }, extension) < 0)
         {
             return "";
         }
-        string name = rndNum() + Path.GetExtension(fileUpload.FileName).ToLower();
+        string name = rndNum() + extension;
         fileUpload.SaveAs(Path.Combine(folder, name));
         return "upload/" + name;
     }

@@ -47,6 +47,7 @@ public partial class admin_login : System.Web.UI.Page
             myCookie = new HttpCookie("cookiemt1");           //new一个cookie对象,参数为一个cookie的变量名
             myCookie.Expires = DateTime.Now.AddDays(100);      //过期时间100天
             myCookie.Values.Add("username", Server.UrlEncode(values));   //cookie添加一个变量 对values进行编码
+            myCookie.Value = FormsAuthentication.Encrypt(new FormsAuthenticationTicket(1, myCookie.Name, DateTime.Now, myCookie.Expires, true, myCookie.Value));   //加密签名,客户端不能读改
             Response.Cookies.Add(myCookie);     //把这个cookie对象发送给客户端
         }
         else
