@@ -64,6 +64,7 @@ public class AdminTablesTests
         var admin = site.Admin();
         string id = Message("Guest Approved");
         Assert.Matches("<td>Guest Approved asks</td>\\s*<td>[^<]*</td>\\s*<td>未审核</td>", admin.Get("admin/feedback.aspx"));
+        Assert.Contains("<td>Guest Approved asks</td>", admin.Get($"admin/feedback.aspx?feedbackid={id}"));
 
         string edit = admin.Get($"admin/feedbackE.aspx?feedbackid={id}");
         Assert.Contains("内容：Guest Approved asks", edit);
@@ -191,8 +192,8 @@ public class AdminTablesTests
         admin.Get($"admin/pimg.aspx?action=del&pimgid={id}&productid={product}");
         Assert.Equal("0", site.Sql($"select count(*) from pimg where productid={product}"));
 
-        admin.Submit(admin.Get(url), "Btn", new[] { ("title", "Script"), ("ordernumber", "1") }, new[] { ("fileUp", "page.aspx", new byte[] { 1 }) });
-        Assert.Equal("", site.Sql($"select img1 from pimg where productid={product}"));
+        admin.Submit(admin.Get(url), "Btn", new[] { ("title", "Script"), ("ordernumber", "") }, new[] { ("fileUp", "page.aspx", new byte[] { 1 }) });
+        Assert.Equal("0|", site.Sql($"select ordernumber, img1 from pimg where productid={product}"));
         Assert.Empty(Directory.GetFiles(Path.Combine(site.Root, "upload"), "*.aspx"));
     }
 }

@@ -1,5 +1,6 @@
 using System.IO;
 using System.Net.Http;
+using System.Text;
 using Xunit;
 
 [Collection("site")]
@@ -13,14 +14,18 @@ public class AdminTests
     {
         var browser = site.Browser();
         string page = browser.Get("admin/login.aspx");
-        Assert.StartsWith("GIF8", browser.Get("imagecode.aspx"));
-        string code = browser.Cookie("yzm_code");
-        Assert.Matches("^[0-9]{4}$", code);
+        Assert.Contains("alert('验证吗错误')", browser.Submit(page, "Button1", ("admin", "admin"), ("password", "admin888"), ("yzm", "1234"))); // no picture asked for yet
+        byte[] picture = browser.Image("imagecode.aspx");
+        Assert.Equal("GIF8", Encoding.ASCII.GetString(picture, 0, 4));
+        Assert.Equal("", browser.Cookie("yzm_code")); // the answer stays on the server
+        string code = Site.ReadCode(picture);
 
         Assert.Contains("alert('验证吗错误')", browser.Submit(page, "Button1", ("admin", "admin"), ("password", "admin888"), ("yzm", code == "1234" ? "4321" : "1234")));
+        code = Site.ReadCode(browser.Image("imagecode.aspx"));
         Assert.Contains("alert('用户名或者密码错误')", browser.Submit(page, "Button1", ("admin", "admin"), ("password", "wrong"), ("yzm", code)));
+        Assert.Contains("alert('验证吗错误')", browser.Submit(page, "Button1", ("admin", "admin"), ("password", "admin888"), ("yzm", code))); // each picture's code counts once
         Assert.Equal("", browser.Cookie("cookiemt1"));
-        Assert.Contains("window.location='default.aspx'", browser.Submit(page, "Button1", ("admin", "admin"), ("password", "admin888"), ("yzm", code)));
+        Assert.Contains("window.location='default.aspx'", browser.Submit(page, "Button1", ("admin", "admin"), ("password", "admin888"), ("yzm", Site.ReadCode(browser.Image("imagecode.aspx")))));
         Assert.DoesNotContain("admin", browser.Cookie("cookiemt1")); // signed and encrypted, not the plain name
         Assert.Contains("<frame src=\"left.aspx\"", browser.Get("admin/default.aspx"));
         Assert.Contains("当前用户：admin", browser.Get("admin/top.aspx"));
@@ -30,6 +35,7 @@ public class AdminTests
     public void AdminPagesSendAVisitorWithoutTheCookieToLogin()
     {
         Assert.Contains("网站管理登录", site.Browser().Get("admin/wenzhang.aspx?classid=4"));
+        Assert.Contains("网站管理登录", site.Browser().Get("admin/webinfo.aspx"));
         var admin = site.Admin();
         admin.Get("admin/logout.aspx");
         Assert.Contains("网站管理登录", admin.Get("admin/left.aspx"));

@@ -8,6 +8,7 @@ using System.Net.Http;
 using System.Net.Sockets;
 using System.Text.RegularExpressions;
 using System.Threading;
+using StbImageSharp;
 using Xunit;
 
 // Runs start.sh over a copy of WebPage/ (so a fresh database is made from schema.sql) on a free loopback port.
@@ -80,10 +81,38 @@ public sealed class Site : IDisposable
     {
         var browser = Browser();
         string page = browser.Get("admin/login.aspx");
-        browser.Get("imagecode.aspx");
-        browser.Submit(page, "Button1", ("admin", user), ("password", password), ("yzm", browser.Cookie("yzm_code")));
+        browser.Submit(page, "Button1", ("admin", user), ("password", password), ("yzm", ReadCode(browser.Image("imagecode.aspx"))));
         Assert.NotEqual("", browser.Cookie("cookiemt1"));
         return browser;
+    }
+
+    // The 0-9 that imagecode.aspx draws (Arial bold italic, 12 rows from its 7th), side by side; dark is #.
+    static readonly string[] Digits = {
+        ".....###.. .....###.. ....####.. ....####.. ......###. ...####### .....####. ..######## ....####.. .....###..",
+        "....#####. ....####.. ...######. ...######. ......###. ...####### ....###### ..######## ...######. ...######.",
+        "...##..### ...#####.. ...##..### ...##..### .....####. ...##..... ...##...## ........## ...##...## ...##..###",
+        "...##...## ...#..##.. .......### .......### ....##.##. ...##..... ...##..... .......##. ...##...## ..##....##",
+        "..##....## .....##... .......##. .......##. ....#..##. ..######.. ..##..#... ......##.. ...##..##. ..##....##",
+        "..##...### .....##... ......###. .....###.. ...##..##. ..#######. ..#######. .....##... ....####.. ..###..###",
+        "..##...##. .....##... .....###.. ....####.. ..##..##.. ..##...##. ..###..##. .....##... ...#####.. ...#######",
+        "..##...##. .....##... ....##.... .......##. .##...##.. .......##. ..##...##. ....##.... ..##...##. ....##.##.",
+        "..##...##. .....##... ..###..... .......##. .########. .......##. ..##...##. ....##.... .##....##. .......##.",
+        "..##..##.. ....###... ..##...... .###..###. .########. .###..###. ..##...##. ...##..... .###...##. ..##..##..",
+        "..######.. ..#######. .########. ..######.. ......##.. ..######.. ..######.. ...##..... ..######.. ..######..",
+        "...####... .########. .########. ...####... .....##... ...####... ...####... ...##..... ...####... ...####..."
+    };
+
+    // Reads the four digits of the login's code picture as a person does: at each of the four places, the digit
+    // whose shape differs from the picture's dark pixels in the fewest pixels, shifted up to 3 pixels right.
+    public static string ReadCode(byte[] gif)
+    {
+        var image = ImageResult.FromMemory(gif, ColorComponents.RedGreenBlue);
+        bool Dark(int x, int y) => x < image.Width && image.Data[(y * image.Width + x) * 3] * 30 + image.Data[(y * image.Width + x) * 3 + 1] * 59 + image.Data[(y * image.Width + x) * 3 + 2] * 11 < 13000;
+        string code = "";
+        for (int place = 0; place < 4; place++)
+            code += Enumerable.Range(0, 10).SelectMany(digit => Enumerable.Range(place * 9 + 1, 4).Select(left => (digit, misses:
+                Enumerable.Range(0, 120).Count(k => Dark(left + k % 10, 6 + k / 10) != (Digits[k / 10][digit * 11 + k % 10] == '#'))))).MinBy(m => m.misses).digit;
+        return code;
     }
 
     // The name prefix (RepeaterN$ctlNN) of the repeater row whose hidden field holds value.
@@ -115,6 +144,8 @@ public sealed class Browser
     public string Cookie(string name) => cookies.GetAllCookies().FirstOrDefault(c => c.Name == name)?.Value ?? "";
 
     public string Get(string path) => Send(new HttpRequestMessage(HttpMethod.Get, path));
+
+    public byte[] Image(string path) => http.GetByteArrayAsync(path).Result;
 
     public string Post(string path, HttpContent content) => Send(new HttpRequestMessage(HttpMethod.Post, path) { Content = content });
 

@@ -21,7 +21,7 @@ public class admin_wimg : System.Web.UI.Page, System.Web.SessionState.IRequiresS
         if (Request["action"] == "del")
         {
             sqldata.AddData("delete from [wimg] where wimgid=" + SqlText.Number(Request["wimgid"]));
-            sqldata.FilePicDelete(Server.MapPath("../" + Request["img"]));
+            sqldata.FilePicDelete(Server.MapPath("../upload/" + System.IO.Path.GetFileName(Request["img"])));
             Response.Redirect("wimg.aspx?wenzhangid=" + Request["wenzhangid"] + "&wimgid=" + Request["id"]);
             Response.End();
         }

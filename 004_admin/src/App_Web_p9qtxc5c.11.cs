@@ -23,7 +23,7 @@ public class admin_youqing : System.Web.UI.Page, System.Web.SessionState.IRequir
         if (Request["action"] == "del")
         {
             sqldata.AddData("delete from [youqing] where youqingid=" + SqlText.Number(Request["youqingid"]));
-            sqldata.FilePicDelete(Server.MapPath("../" + Request["img"]));
+            sqldata.FilePicDelete(Server.MapPath("../upload/" + System.IO.Path.GetFileName(Request["img"])));
             Response.Redirect("youqing.aspx?id=" + Request["id"] + "&youqingid=" + Request["id"]);
             Response.End();
         }

@@ -33,7 +33,7 @@ public partial class imagecode : System.Web.UI.Page
             code = (char)('0' + (char)(number % 10));
             checkCode += code.ToString();
         }
-        Response.Cookies.Add(new HttpCookie("yzm_code", checkCode));
+        Session["yzm_code"] = checkCode;
         return checkCode;
     }
     private void CreateCheckCodeImage(string checkCode)
@@ -60,13 +60,18 @@ public partial class imagecode : System.Web.UI.Page
                 int y1 = random.Next(image.Height);
                 int y2 = random.Next(image.Height);
 
-                g.DrawLine(new Pen(Color.Silver), x1, y1, x2, y2);
+                using (Pen pen = new Pen(Color.Silver))
+                {
+                    g.DrawLine(pen, x1, y1, x2, y2);
+                }
             }
 
             Font font = new System.Drawing.Font("Arial", 12, (System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Italic));
             System.Drawing.Drawing2D.LinearGradientBrush brush = new System.Drawing.Drawing2D.LinearGradientBrush(new Rectangle(0, 0, image.Width, image.Height),
                 Color.Blue, Color.DarkRed, 1.2f, true);
             g.DrawString(checkCode, font, brush, 2, 2);
+            font.Dispose();
+            brush.Dispose();
 
             //画图片的前景噪音点
             for (int i = 0; i < 10; i++)
@@ -78,7 +83,10 @@ public partial class imagecode : System.Web.UI.Page
             }
 
             //画图片的边框线
-            g.DrawRectangle(new Pen(Color.Silver), 0, 0, image.Width - 1, image.Height - 1);
+            using (Pen pen = new Pen(Color.Silver))
+            {
+                g.DrawRectangle(pen, 0, 0, image.Width - 1, image.Height - 1);
+            }
 
             //保存图片数据
             MemoryStream stream = new MemoryStream();

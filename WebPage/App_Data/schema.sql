@@ -16,7 +16,7 @@ create table youqing (youqingid INTEGER PRIMARY KEY AUTOINCREMENT, title TEXT, u
 create table seo (seoid INTEGER PRIMARY KEY AUTOINCREMENT, title TEXT, url TEXT, keywords TEXT, description TEXT,
   lb TEXT, ordernumber INTEGER DEFAULT 0, img1 TEXT);
 create table feedback (feedbackid INTEGER PRIMARY KEY AUTOINCREMENT, lxr TEXT, tel TEXT, email TEXT, company TEXT,
-  content TEXT, addtime DATETIME, flag INTEGER DEFAULT 0, rcontent TEXT, id INTEGER DEFAULT 0);
+  content TEXT, addtime DATETIME, flag INTEGER DEFAULT 0, rcontent TEXT);
 create table huiyuan (huiyuanid INTEGER PRIMARY KEY AUTOINCREMENT, username TEXT, pwd TEXT, tel TEXT, email TEXT,
   realname TEXT, etime DATETIME, lb TEXT, vip INTEGER DEFAULT 0, fenxishiid INTEGER DEFAULT 0, content TEXT);
 create table fenxishi (fenxishiid INTEGER PRIMARY KEY AUTOINCREMENT, title TEXT);

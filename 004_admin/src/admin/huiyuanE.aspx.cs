@@ -42,7 +42,10 @@ public partial class admin_huiyuanE : System.Web.UI.Page
                 email.Value = row["email"].ToString();
                 content.Value = row["content"].ToString();
                 realname.Value = row["realname"].ToString();
-                etime.Value = Convert.ToDateTime(row["etime"].ToString()).ToShortDateString();
+                if (row["etime"].ToString() != "")
+                {
+                    etime.Value = Convert.ToDateTime(row["etime"].ToString()).ToShortDateString();
+                }
                 string lb= row["lb"].ToString();
                 Lb.SelectedValue = lb;
                 string Vip1 = row["vip"].ToString();
@@ -70,7 +73,11 @@ public partial class admin_huiyuanE : System.Web.UI.Page
      {
          Vip1 = 1;
      }
-     OleDbdata.DataCounts("select * from huiyuan where username='"+username1.Replace("'", "''")+"'");
+     if (OleDbdata.DataCounts("select * from huiyuan where username='"+username1.Replace("'", "''")+"' and huiyuanid<>" + OleDbdata.Zero(Request["huiyuanid"])) > 0)
+     {
+         js.AlertBack("用户名已存在");
+         return;
+     }
      #region 保存
      int huiyuanid;
      int.TryParse(Request["huiyuanid"], out huiyuanid);
@@ -89,7 +96,7 @@ public partial class admin_huiyuanE : System.Web.UI.Page
      DataSet.Tables["huiyuan"].Rows[0]["content"] = content1;
      DataSet.Tables["huiyuan"].Rows[0]["realname"] = realname1;
      DataSet.Tables["huiyuan"].Rows[0]["fenxishiid"] = Fenxishiid1;
-     DataSet.Tables["huiyuan"].Rows[0]["etime"] = etime1;
+     DataSet.Tables["huiyuan"].Rows[0]["etime"] = etime1 == "" ? (object)DBNull.Value : etime1;
      DataSet.Tables["huiyuan"].Rows[0]["vip"] = Vip1;
      OleDadapter.Update(DataSet, "huiyuan");
      js.Alert("保存成功");

@@ -23,10 +23,10 @@ public partial class admin_login : System.Web.UI.Page
 
         string txtyzm = Request["yzm"].Trim();
 
-        HttpCookie yzm_cookie;
-        yzm_cookie = Request.Cookies.Get("yzm_code");
+        object yzm_code = Session["yzm_code"];   //图片上的验证码,只用一次
+        Session.Remove("yzm_code");
 
-        if (yzm_cookie != null && yzm_cookie.Value.ToString() != txtyzm)
+        if (yzm_code == null || yzm_code.ToString() != txtyzm)
         {
             Alert(this.Page, "验证吗错误");
             return;

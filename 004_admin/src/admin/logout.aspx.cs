@@ -30,7 +30,7 @@ public partial class logout : System.Web.UI.Page
             Response.Redirect(url);
             Response.End();
         }
-        catch
+        catch (NullReferenceException)   //没有来源页
         {
             Response.Redirect("default.aspx");
         }

@@ -23,6 +23,10 @@ public partial class admin_webinfo : System.Web.UI.Page
     #region page_load
     protected void Page_Load(object sender, EventArgs e)
     {
+        if (loginuser.UserName1 == "")
+        {
+            Response.Redirect("login.aspx");
+        }
         if (!IsPostBack)
         {
             DataRow dr = OleDbdata.GetDataRow("select * from [webinfo] where webinfoid=1");

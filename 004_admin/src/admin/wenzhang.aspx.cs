@@ -108,7 +108,7 @@ public partial class admin_wenzhang : System.Web.UI.Page
         if (!string.IsNullOrEmpty(kw))
         {
             pageurl = "wenzhang.aspx?classid=" + classid + "&classid2=" + classid2 + "&kw=" + kw + "&";
-            strsql = "select * from wenzhang where id1=" + int.Parse(classid) + " and title like '%" + kw.Replace("'", "''") + "%'";
+            strsql = strsql + " and title like '%" + kw.Replace("'", "''") + "%'";
 
         }
         DataTable dt = m_Pager.ExecutePager(pageIndex, pageSize, sqlCountText, strsql, "", "ordernumber desc,wenzhangid desc", out pageCount, out recordCount, "wenzhangid");

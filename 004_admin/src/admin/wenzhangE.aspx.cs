@@ -87,8 +87,11 @@ public partial class admin_wenzhangE : System.Web.UI.Page
                         flag.Checked = true;
 
                     }
-                    Id1.SelectedValue = id2;
-                    if (!string.IsNullOrEmpty(id3))
+                    if (Id1.Items.FindByValue(id2) != null)
+                    {
+                        Id1.SelectedValue = id2;
+                    }
+                    if (Id1.Items.FindByValue(id3) != null)
                     {
                         Id1.SelectedValue = id3;
 
@@ -221,7 +224,7 @@ public partial class admin_wenzhangE : System.Web.UI.Page
             #endregion
         }
         js.Alert("保存成功");
-        Response.Redirect("wenzhang.aspx?classid=" + classid);
+        js.Redirect("wenzhang.aspx?classid=" + classid);
 
     }
 

@@ -74,7 +74,7 @@ public class admin_feedback : System.Web.UI.Page, System.Web.SessionState.IRequi
         string where = "";
         
         if (!string.IsNullOrEmpty(this.feedbackid)) {
-            sqltext = "select * from feedback where id=" + this.feedbackid;
+            sqltext = "select * from feedback where feedbackid=" + this.feedbackid;
         }
         
         DataTable dt = this.m_Pager.ExecutePager(this.pageIndex, pageSize, where, sqltext, "", "feedbackid desc", out pageCount, out recordCount, "feedbackid");

@@ -37,7 +37,7 @@ public class admin_pimg : System.Web.UI.Page, System.Web.SessionState.IRequiresS
             }
             this.Productid.Value = v1;
 
-            string v2 = "select * from [pimg] where productid=" + v1 + " order by ordernumber desc";
+            string v2 = "select * from [pimg] where productid=" + this.sqldata.Zero(v1) + " order by ordernumber desc";
             DataSet ds_2 = sqldata.GetDs(v2, "temp");
             this.RepeaterN.DataSource = ds_2;
             this.RepeaterN.DataBind();
@@ -45,7 +45,7 @@ public class admin_pimg : System.Web.UI.Page, System.Web.SessionState.IRequiresS
     }
     protected void Btn_Click(object sender, EventArgs e) {
         string v0 = this.title.Value.Trim().Replace("'", "''");
-        string v1 = SafeId(this.ordernumber.Value.Trim());
+        string v1 = this.sqldata.Zero(this.ordernumber.Value.Trim());
         string v2 = SafeId(this.Productid.Value);
         string v8 = this.sqldata.Upload_Img(Server.MapPath("../upload/"), this.fileUp);
 

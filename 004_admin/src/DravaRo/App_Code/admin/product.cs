@@ -83,8 +83,11 @@ public class admin_productE : System.Web.UI.Page, System.Web.SessionState.IRequi
                     }
                     string v22 = dr["id2"].ToString();
                     string v3 = dr["id3"].ToString();
-                    this.Id1.SelectedValue = v22;
-                    if (!string.IsNullOrEmpty(v3))
+                    if (this.Id1.Items.FindByValue(v22) != null)
+                    {
+                        this.Id1.SelectedValue = v22;
+                    }
+                    if (this.Id1.Items.FindByValue(v3) != null)
                     {
                         this.Id1.SelectedValue = v3;
                     }
@@ -189,7 +192,7 @@ public class admin_productE : System.Web.UI.Page, System.Web.SessionState.IRequi
 
         this.js.Alert("保存成功");
 
-        Response.Redirect("product.aspx?classid=" + this.classid);
+        this.js.Redirect("product.aspx?classid=" + this.classid);
     }
 
     private void ModelParent(DataTable dt, int parentid, DropDownList ddl, string flagstr)

@@ -109,6 +109,7 @@ public class admin_product : System.Web.UI.Page, System.Web.SessionState.IRequir
     }
 
     protected void Btns_Click(object sender, EventArgs e) {
+         this.pageurl = "product.aspx?";
          this.BindGrid();
      }
 
