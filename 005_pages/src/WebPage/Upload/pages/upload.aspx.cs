@@ -16,7 +16,7 @@ public partial class upload : System.Web.UI.Page
         string action = Request["action"];
         if (action == "delimg")
         {
-            if (Request["img"].IndexOf("upload") >= 0)
+            if ((Request["img"] ?? "").IndexOf("upload") >= 0)
             {
                 string imgPath = System.IO.Path.GetFullPath(Server.MapPath("../../" + Request["img"]));
                 if (IsInUploadFolder(imgPath))
@@ -43,7 +43,7 @@ public partial class upload : System.Web.UI.Page
                 string extension = FileName.Substring(FileName.LastIndexOf(".") + 1).ToLower();
                 if ("gif,jpg,bmp,jpeg,png".IndexOf(extension) < 0)
                 {
-                    return;
+                    continue;
                 }
                 //自定义文件名
                 string newfilename = sqldata.rndNum() + "." + extension;
