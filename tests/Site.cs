@@ -107,7 +107,11 @@ public sealed class Site : IDisposable
     public static string ReadCode(byte[] gif)
     {
         var image = ImageResult.FromMemory(gif, ColorComponents.RedGreenBlue);
-        bool Dark(int x, int y) => x < image.Width && image.Data[(y * image.Width + x) * 3] * 30 + image.Data[(y * image.Width + x) * 3 + 1] * 59 + image.Data[(y * image.Width + x) * 3 + 2] * 11 < 13000;
+        bool Dark(int x, int y)
+        {
+            int i = (y * image.Width + x) * 3;
+            return x < image.Width && image.Data[i] * 30 + image.Data[i + 1] * 59 + image.Data[i + 2] * 11 < 13000;
+        }
         string code = "";
         for (int place = 0; place < 4; place++)
             code += Enumerable.Range(0, 10).SelectMany(digit => Enumerable.Range(place * 9 + 1, 4).Select(left => (digit, misses:
