@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Data.OleDb;
-using System.Globalization;
 using System.Web.UI.WebControls;
 
 public class admin_seo : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState {
@@ -133,23 +132,5 @@ public class admin_seo : System.Web.UI.Page, System.Web.SessionState.IRequiresSe
             sqldata.AddData(query);
             Response.Redirect("seo.aspx");
         }
-    }
-}
-
-internal static class SqlText
-{
-    public static string Quote(string value)
-    {
-        return value == null ? null : value.Replace("'", "''");
-    }
-
-    public static string Number(string value)
-    {
-        decimal number;
-        if (decimal.TryParse(value, NumberStyles.Number, CultureInfo.InvariantCulture, out number))
-        {
-            return number.ToString(CultureInfo.InvariantCulture);
-        }
-        return "0";
     }
 }
