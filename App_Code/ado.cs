@@ -9,11 +9,11 @@ using System.Configuration;
 /// <summary>
 /// ado 的摘要说明
 /// </summary>
-public class AdoPagerSh
+public class AdoPager
 {
     protected string m_ConnString;
     protected OleDbConnection m_Conn;
-    public AdoPagerSh()
+    public AdoPager()
     {
         CreateConn(string.Empty);
     }
@@ -21,7 +21,7 @@ public class AdoPagerSh
     /// 初始化连接
     /// </summary>
     /// <param name="dbPath"></param>
-    public AdoPagerSh(string dbPath)
+    public AdoPager(string dbPath)
     {
         CreateConn(dbPath);
     }

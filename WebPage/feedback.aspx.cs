@@ -16,14 +16,14 @@ public partial class feedback : System.Web.UI.Page
     private int pageSize = 5;
     private int pageCount = -1;
     private int recordCount = -1;
-    	private AdoPagerSh mm_Pager;
-	protected AdoPagerSh m_Pager
+    	private AdoPager mm_Pager;
+	protected AdoPager m_Pager
 	{
 		get
 		{
 			if( mm_Pager == null)
 			{
-				mm_Pager = new AdoPagerSh();
+				mm_Pager = new AdoPager();
 			}
 			return mm_Pager;
 		}

@@ -4,7 +4,7 @@ using System.Data.OleDb;
 
 public class admin_feedback : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState {
     public string feedbackid;
-    private AdoPagerSh mm_Pager;
+    private AdoPager mm_Pager;
 
     public static int pageMax;
 
@@ -21,10 +21,10 @@ public class admin_feedback : System.Web.UI.Page, System.Web.SessionState.IRequi
     private int pageCount = -1;
     private int recordCount = -1;
 
-    protected AdoPagerSh m_Pager {
+    protected AdoPager m_Pager {
         get {
             if (this.mm_Pager == null) {
-                this.mm_Pager = new AdoPagerSh();
+                this.mm_Pager = new AdoPager();
             }
             return this.mm_Pager;
         }

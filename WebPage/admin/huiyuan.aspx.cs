@@ -9,7 +9,7 @@ public class admin_huiyuan : System.Web.UI.Page, System.Web.SessionState.IRequir
     public string classid2;
     public string content;
     public string classname;
-    private AdoPagerSh mm_Pager;
+    private AdoPager mm_Pager;
 
     public static int pageMax;
 
@@ -27,10 +27,10 @@ public class admin_huiyuan : System.Web.UI.Page, System.Web.SessionState.IRequir
     private int pageCount = -1;
     private int recordCount = -1;
 
-    protected AdoPagerSh m_Pager {
+    protected AdoPager m_Pager {
         get {
             if (this.mm_Pager == null) {
-                this.mm_Pager = new AdoPagerSh();
+                this.mm_Pager = new AdoPager();
             }
             return this.mm_Pager;
         }

@@ -8,7 +8,7 @@ public class admin_news : System.Web.UI.Page, System.Web.SessionState.IRequiresS
     public string classid;
     public string content;
     public string classname;
-    private AdoPagerSh mm_Pager;
+    private AdoPager mm_Pager;
 
     public static int pageMax;
 
@@ -24,10 +24,10 @@ public class admin_news : System.Web.UI.Page, System.Web.SessionState.IRequiresS
     private int pageCount = -1;
     private int recordCount = -1;
 
-    protected AdoPagerSh m_Pager {
+    protected AdoPager m_Pager {
         get {
             if (this.mm_Pager == null) {
-                this.mm_Pager = new AdoPagerSh();
+                this.mm_Pager = new AdoPager();
             }
             return this.mm_Pager;
         }

@@ -16,7 +16,7 @@ public partial class admin_wenzhang : System.Web.UI.Page
     private int pageSize = 10;
     private int pageCount = -1;
     private int recordCount = -1;
-    private AdoPagerSh mm_Pager;
+    private AdoPager mm_Pager;
     public string title;
     public string classid;
     public string classid2;
@@ -24,13 +24,13 @@ public partial class admin_wenzhang : System.Web.UI.Page
     public static int pageMax;
     public string classname;
 
-    protected AdoPagerSh m_Pager
+    protected AdoPager m_Pager
     {
         get
         {
             if (mm_Pager == null)
             {
-                mm_Pager = new AdoPagerSh();
+                mm_Pager = new AdoPager();
             }
             return mm_Pager;
         }
