@@ -32,8 +32,8 @@ public partial class MasterPage : System.Web.UI.MasterPage
 
             }
 
-            Tornebex.Text = "示例工作室";
-            Tornebex.NavigateUrl = "http://www.studio.example/";
+            StudioLink.Text = "示例工作室";
+            StudioLink.NavigateUrl = "http://www.studio.example/";
         }
     }
 }

@@ -1,4 +1,4 @@
 public partial class MasterPage
 {
-    protected global::System.Web.UI.WebControls.HyperLink Tornebex;
+    protected global::System.Web.UI.WebControls.HyperLink StudioLink;
 }
