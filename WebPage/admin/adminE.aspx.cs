@@ -31,10 +31,10 @@ public class admin_adminE : System.Web.UI.Page , System.Web.SessionState.IRequir
 
         if (!this.IsPostBack)
         {
-            string v1 = SafeId(Request["id"]);
-            if (!string.IsNullOrEmpty(v1))
+            string id = SafeId(Request["id"]);
+            if (!string.IsNullOrEmpty(id))
             {
-                DataRow dr = this.sqldata.GetDataRow("select * from [admin] where id=" + v1);
+                DataRow dr = this.sqldata.GetDataRow("select * from [admin] where id=" + id);
                 if (dr != null)
                 {
                     this.username.Value = dr["username"].ToString();
@@ -47,16 +47,16 @@ public class admin_adminE : System.Web.UI.Page , System.Web.SessionState.IRequir
     }
     protected void Btn_Click(object sender, EventArgs e)
     {
-        string v0 = SafeId(Request["id"]);
-        string v1 = this.username.Value.Trim().Replace("'", "''");
-        string v2 = this.password.Value.Trim().Replace("'", "''");
-        if (!string.IsNullOrEmpty(v0))
+        string id = SafeId(Request["id"]);
+        string username1 = this.username.Value.Trim().Replace("'", "''");
+        string pwd = this.password.Value.Trim().Replace("'", "''");
+        if (!string.IsNullOrEmpty(id))
         {
-            this.sqldata.AddData("update [admin] set username='" + v1 + "',[password]='" + v2 + "' where id=" + v0);
+            this.sqldata.AddData("update [admin] set username='" + username1 + "',[password]='" + pwd + "' where id=" + id);
         }
         else
         {
-            this.sqldata.AddData("insert into admin(username,[password]) values('" + v1 + "','" + v2 + "')");
+            this.sqldata.AddData("insert into admin(username,[password]) values('" + username1 + "','" + pwd + "')");
         }
         
         this.js.Alert("保存成功");

@@ -51,11 +51,11 @@ public class admin_feedback : System.Web.UI.Page, System.Web.SessionState.IRequi
             if (!string.IsNullOrEmpty(this.feedbackid)) {
                 this.pageurl = "feedback.aspx?feedbackid=" + this.feedbackid + "&";
             }
-            string s1 = Request["pageno"];
-            if (!string.IsNullOrEmpty(s1))
+            string pageno = Request["pageno"];
+            if (!string.IsNullOrEmpty(pageno))
             {
                 try {
-                    this.pageIndex = Convert.ToInt32(s1);
+                    this.pageIndex = Convert.ToInt32(pageno);
                 }
                 catch {
                 }
@@ -95,10 +95,10 @@ public class admin_feedback : System.Web.UI.Page, System.Web.SessionState.IRequi
     }
 
     protected void Btndel_Click(object sender, EventArgs e) {
-        string v1 = Request["id"];
-        if (!string.IsNullOrEmpty(v1))
+        string idList = Request["id"];
+        if (!string.IsNullOrEmpty(idList))
         {
-            this.sqldata.AddData("delete from feedback where feedbackid in(" + SafeIdList(v1) + ")");
+            this.sqldata.AddData("delete from feedback where feedbackid in(" + SafeIdList(idList) + ")");
         }
         Response.Redirect("feedback.aspx");
     }

@@ -52,11 +52,11 @@ public class admin_huiyuan : System.Web.UI.Page, System.Web.SessionState.IRequir
             this.pageurl = "huiyuan.aspx?";
             this.Kw.Value = Request["kw"];
 
-            string s1 = Request["pageno"];
-            if (!string.IsNullOrEmpty(s1))
+            string pageno = Request["pageno"];
+            if (!string.IsNullOrEmpty(pageno))
             {
                 try {
-                    this.pageIndex = Convert.ToInt32(s1);
+                    this.pageIndex = Convert.ToInt32(pageno);
                 }
                 catch {
                 }

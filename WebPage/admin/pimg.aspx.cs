@@ -29,30 +29,30 @@ public class admin_pimg : System.Web.UI.Page, System.Web.SessionState.IRequiresS
         }
         if (!this.IsPostBack)
         {
-            string v1 = SafeId(Request["productid"]);
-            if (!string.IsNullOrEmpty(v1))
+            string productid = SafeId(Request["productid"]);
+            if (!string.IsNullOrEmpty(productid))
             {
-                this.title9 = this.sqldata.GetValue("select title from [product] where productid=" + v1);
-                this.Productid.Value = v1;
+                this.title9 = this.sqldata.GetValue("select title from [product] where productid=" + productid);
+                this.Productid.Value = productid;
             }
-            this.Productid.Value = v1;
+            this.Productid.Value = productid;
 
-            string v2 = "select * from [pimg] where productid=" + this.sqldata.Zero(v1) + " order by ordernumber desc";
-            DataSet ds_2 = sqldata.GetDs(v2, "temp");
-            this.RepeaterN.DataSource = ds_2;
+            string strQuery = "select * from [pimg] where productid=" + this.sqldata.Zero(productid) + " order by ordernumber desc";
+            DataSet ds = sqldata.GetDs(strQuery, "temp");
+            this.RepeaterN.DataSource = ds;
             this.RepeaterN.DataBind();
         }
     }
     protected void Btn_Click(object sender, EventArgs e) {
-        string v0 = this.title.Value.Trim().Replace("'", "''");
-        string v1 = this.sqldata.Zero(this.ordernumber.Value.Trim());
-        string v2 = SafeId(this.Productid.Value);
-        string v8 = this.sqldata.Upload_Img(Server.MapPath("../upload/"), this.fileUp);
+        string title1 = this.title.Value.Trim().Replace("'", "''");
+        string ordernumber1 = this.sqldata.Zero(this.ordernumber.Value.Trim());
+        string productid = SafeId(this.Productid.Value);
+        string img1 = this.sqldata.Upload_Img(Server.MapPath("../upload/"), this.fileUp);
 
-        this.sqldata.AddData("insert into [pimg](title,ordernumber,productid,img1) values('" + v0 + "'," + v1 + "," + v2 + ",'" + v8 + "')");
+        this.sqldata.AddData("insert into [pimg](title,ordernumber,productid,img1) values('" + title1 + "'," + ordernumber1 + "," + productid + ",'" + img1 + "')");
 
         this.js.Alert("保存成功");
-        this.js.Redirect("pimg.aspx?productid=" + v2);
+        this.js.Redirect("pimg.aspx?productid=" + productid);
     }
     protected void Repeater1_ItemDataBound(object sender, System.Web.UI.WebControls.RepeaterItemEventArgs e) {
 
@@ -70,7 +70,7 @@ public class admin_pimg : System.Web.UI.Page, System.Web.SessionState.IRequiresS
             string newtitle = ((System.Web.UI.WebControls.TextBox)this.RepeaterN.Items[e.Item.ItemIndex].FindControl("Title")).Text.Trim().Replace("'", "''");
             string newordernumber = ((System.Web.UI.WebControls.TextBox)this.RepeaterN.Items[e.Item.ItemIndex].FindControl("Ordernumber")).Text.Trim().Replace("'", "''");
             string productidnew = ((System.Web.UI.WebControls.HiddenField)this.RepeaterN.Items[e.Item.ItemIndex].FindControl("productid")).Value.Trim();
-            string v1 = SafeId(((System.Web.UI.WebControls.HiddenField)this.RepeaterN.Items[e.Item.ItemIndex].FindControl("pimgid")).Value.Trim());
+            string pimgid = SafeId(((System.Web.UI.WebControls.HiddenField)this.RepeaterN.Items[e.Item.ItemIndex].FindControl("pimgid")).Value.Trim());
 
             string imgold9 = ((System.Web.UI.WebControls.HiddenField)this.RepeaterN.Items[e.Item.ItemIndex].FindControl("Imgold")).Value.Trim();
 
@@ -78,13 +78,13 @@ public class admin_pimg : System.Web.UI.Page, System.Web.SessionState.IRequiresS
 
             string newimgurl = this.sqldata.Upload_Img(Server.MapPath("../upload/"), fileupnew);
             
-            string sql2 = "update [pimg] set title='" + newtitle + "', ordernumber='" + newordernumber + "',img1='" + newimgurl + "' where pimgid=" + v1;
+            string query = "update [pimg] set title='" + newtitle + "', ordernumber='" + newordernumber + "',img1='" + newimgurl + "' where pimgid=" + pimgid;
             if (string.IsNullOrEmpty(newimgurl))
             {
-                sql2 = "update [pimg] set title='" + newtitle + "',ordernumber='" + newordernumber + "' where pimgid=" + v1;
+                query = "update [pimg] set title='" + newtitle + "',ordernumber='" + newordernumber + "' where pimgid=" + pimgid;
             }
 
-            this.sqldata.AddData(sql2);
+            this.sqldata.AddData(query);
             
             Response.Redirect("pimg.aspx?productid=" + productidnew);
 

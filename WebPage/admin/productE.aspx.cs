@@ -75,21 +75,20 @@ public class admin_productE : System.Web.UI.Page, System.Web.SessionState.IRequi
                     this.img2.Value = dr["img2"].ToString();
                     this.content.Value = dr["content"].ToString();
                     this.content1.Value = dr["content1"].ToString();
-                    string v1 = dr["id1"].ToString();
-                    string v2 = dr["flag"].ToString();
-                    if (v2 == "1")
+                    string flagstr = dr["flag"].ToString();
+                    if (flagstr == "1")
                     {
                         this.flag.Checked = true;
                     }
-                    string v22 = dr["id2"].ToString();
-                    string v3 = dr["id3"].ToString();
-                    if (this.Id1.Items.FindByValue(v22) != null)
+                    string id2 = dr["id2"].ToString();
+                    string id3 = dr["id3"].ToString();
+                    if (this.Id1.Items.FindByValue(id2) != null)
                     {
-                        this.Id1.SelectedValue = v22;
+                        this.Id1.SelectedValue = id2;
                     }
-                    if (this.Id1.Items.FindByValue(v3) != null)
+                    if (this.Id1.Items.FindByValue(id3) != null)
                     {
-                        this.Id1.SelectedValue = v3;
+                        this.Id1.SelectedValue = id3;
                     }
                 }
             }
@@ -120,11 +119,11 @@ public class admin_productE : System.Web.UI.Page, System.Web.SessionState.IRequi
             id2_str = "0";
         }
 
-        string v0 = this.title.Value.Trim();
-        string v1 = this.ordernumber.Value.Trim();
-        string v2 = this.addtime.Value.Trim();
-        string v3 = this.img1.Value.Trim();
-        string v33 = this.img2.Value.Trim();
+        string title_str = this.title.Value.Trim();
+        string ordernumber_str = this.ordernumber.Value.Trim();
+        string addtime_str = this.addtime.Value.Trim();
+        string img1_str = this.img1.Value.Trim();
+        string img2_str = this.img2.Value.Trim();
 
         string content_str = this.content.Value;
         string content1_str = this.content1.Value;
@@ -148,11 +147,11 @@ public class admin_productE : System.Web.UI.Page, System.Web.SessionState.IRequi
             myCommand.Fill(myDataSet, "product");
             DataRow dr1 = myDataSet.Tables["product"].NewRow();
 
-            dr1["title"] = v0;
-            dr1["img1"] = v3;
-            dr1["img2"] = v33;
-            dr1["ordernumber"] = v1;
-            dr1["addtime"] = v2;
+            dr1["title"] = title_str;
+            dr1["img1"] = img1_str;
+            dr1["img2"] = img2_str;
+            dr1["ordernumber"] = ordernumber_str;
+            dr1["addtime"] = addtime_str;
             dr1["content"] = content_str;
             dr1["content1"] = content1_str;
             dr1["flag"] = flag_str;
@@ -174,11 +173,11 @@ public class admin_productE : System.Web.UI.Page, System.Web.SessionState.IRequi
 
             myCommand.Fill(myDataSet, "product");
 
-            myDataSet.Tables["product"].Rows[0]["title"] = v0;
-            myDataSet.Tables["product"].Rows[0]["img1"] = v3;
-            myDataSet.Tables["product"].Rows[0]["img2"] = v33;
-            myDataSet.Tables["product"].Rows[0]["ordernumber"] = v1;
-            myDataSet.Tables["product"].Rows[0]["addtime"] = v2;
+            myDataSet.Tables["product"].Rows[0]["title"] = title_str;
+            myDataSet.Tables["product"].Rows[0]["img1"] = img1_str;
+            myDataSet.Tables["product"].Rows[0]["img2"] = img2_str;
+            myDataSet.Tables["product"].Rows[0]["ordernumber"] = ordernumber_str;
+            myDataSet.Tables["product"].Rows[0]["addtime"] = addtime_str;
             myDataSet.Tables["product"].Rows[0]["content"] = content_str;
             myDataSet.Tables["product"].Rows[0]["content1"] = content1_str;
             myDataSet.Tables["product"].Rows[0]["flag"] = flag_str;
@@ -223,8 +222,8 @@ public class admin_productE : System.Web.UI.Page, System.Web.SessionState.IRequi
     public static string getAllSelectOptions()
     {
         Lucky sqldata = new Lucky();
-        System.Data.DataSet reader = sqldata.GetDs("select * from [class] order by ordernumber desc, classid asc", "temp");
-        string allOpt = getChildSelectOptions(reader, "0", "");
+        System.Data.DataSet classDataSet = sqldata.GetDs("select * from [class] order by ordernumber desc, classid asc", "temp");
+        string allOpt = getChildSelectOptions(classDataSet, "0", "");
         return allOpt;
     }
     public static string getChildSelectOptions(System.Data.DataSet dataSource, string pId, string flagStr)
