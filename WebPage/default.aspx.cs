@@ -39,9 +39,7 @@ public partial class _Default : System.Web.UI.Page
                 
             }
 
-            DataSet theds = new DataSet();
-
-            theds = sqldata.GetDs("select  * from [youqing] where lb='首页banner' order by ordernumber desc,youqingid desc", "temp");
+            DataSet theds = sqldata.GetDs("select  * from [youqing] where lb='首页banner' order by ordernumber desc,youqingid desc", "temp");
             this.Rflash.DataSource = theds; //将数据绑定到Repeater
             this.Rflash.DataBind();
 

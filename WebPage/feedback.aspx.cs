@@ -43,7 +43,7 @@ public partial class feedback : System.Web.UI.Page
 			string content =Request["content"].Trim();
             content = content.Replace("<", "&lt");
 
-			string strConn = sqldata.connstring();;
+			string strConn = sqldata.connstring();
 			OleDbConnection conn = new OleDbConnection(strConn);
 			OleDbDataAdapter adapter = new OleDbDataAdapter("select * from feedback where feedbackid=0", conn);
 
@@ -70,8 +70,8 @@ public partial class feedback : System.Web.UI.Page
 				string pwd = "";
 				string email9 = "";
 
-				string str2 = "网站有新留言 " + name;
-				string str="";
+				string subject = "网站有新留言 " + name;
+				string body="";
 
 
 
@@ -83,13 +83,13 @@ public partial class feedback : System.Web.UI.Page
 					pwd = theDr["pwd"].ToString();
 					email9 = theDr["email9"].ToString();
 				}
-				str = "<strong>联系人：</strong>" + name;
-				str = str + "<br><br><strong>邮箱：</strong>" + email;
-				str = str + "<br><br><strong>电话：</strong>" + tel;
-				str = str + "<br><br><strong>公司：</strong>" + company;
-				str = str + "<br><br><strong>内容：</strong>" + content;
+				body = "<strong>联系人：</strong>" + name;
+				body = body + "<br><br><strong>邮箱：</strong>" + email;
+				body = body + "<br><br><strong>电话：</strong>" + tel;
+				body = body + "<br><br><strong>公司：</strong>" + company;
+				body = body + "<br><br><strong>内容：</strong>" + content;
 
-                sqldata.SendMail(str, email9, str2, smtp, username, pwd);
+                sqldata.SendMail(body, email9, subject, smtp, username, pwd);
 
 			}
 			catch
@@ -104,12 +104,12 @@ public partial class feedback : System.Web.UI.Page
         if (!IsPostBack)
         {
             pageurl = "feedback";
-            string unixPageIndex = Request["pageno"];
-            if (!string.IsNullOrEmpty(unixPageIndex))
+            string pageno = Request["pageno"];
+            if (!string.IsNullOrEmpty(pageno))
             {
                 try
                 {
-                    pageIndex = Convert.ToInt32(unixPageIndex);
+                    pageIndex = Convert.ToInt32(pageno);
                 }
                 catch
                 {

@@ -30,7 +30,7 @@ public partial class imagecode : System.Web.UI.Page
         for (int i = 0; i < 4; i++)
         {
             number = random.Next();
-            code = (char)('0' + (char)(number % 10));
+            code = (char)('0' + number % 10);
             checkCode += code.ToString();
         }
         Session["yzm_code"] = checkCode;

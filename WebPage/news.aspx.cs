@@ -79,12 +79,12 @@ public partial class news : System.Web.UI.Page
 
 
                      pageurl = "news";
-	                 string unixPageIndex = Request["pageno"];
-	                 if (!string.IsNullOrEmpty(unixPageIndex))
+	                 string pageno = Request["pageno"];
+	                 if (!string.IsNullOrEmpty(pageno))
 	                 {
 		                  try
 		                  {
-			               pageIndex = Convert.ToInt32(unixPageIndex);
+			               pageIndex = Convert.ToInt32(pageno);
 		                  }
 		                  catch
 		                  {

@@ -30,13 +30,13 @@ public partial class newsshow : System.Web.UI.Page
 	
 	protected void Page_Load(object sender, EventArgs e)
 	{
-		string tel = sqldata.Zero(Request["id"] );
+		string wenzhangid = sqldata.Zero(Request["id"] );
 		if(!IsPostBack)
         {
                DataSet theds = sqldata .GetDs ("select * from [class] where id=4 order by ordernumber desc,classid desc","temp");
                R1.DataSource = theds;
                R1.DataBind();
-               DataRow thedr = sqldata.GetDataRow("select * from [wenzhang] where wenzhangid=" + tel);
+               DataRow thedr = sqldata.GetDataRow("select * from [wenzhang] where wenzhangid=" + wenzhangid);
                if (thedr != null)
                {
                    title = thedr["title"].ToString();
@@ -46,7 +46,7 @@ public partial class newsshow : System.Web.UI.Page
                    Page.Title = title ;
                    id = thedr["id2"].ToString();
                    classname = sqldata.GetValue("select classname from [class] where classid="+id);
-                   sqldata.AddData("update wenzhang set dj=dj+1 where wenzhangid=" + tel);
+                   sqldata.AddData("update wenzhang set dj=dj+1 where wenzhangid=" + wenzhangid);
                    
                }
               thedr = sqldata.GetDataRow("select * from webinfo");
@@ -68,7 +68,7 @@ public partial class newsshow : System.Web.UI.Page
                 this.Page.Header.Controls.Add(l2);
             this.Page.Header.Controls.Add(meta2);         
                 }
-                thedr = sqldata.GetDataRow("select top 1 * from [wenzhang] where wenzhangid>" + tel + " and id1=4 order by wenzhangid asc");
+                thedr = sqldata.GetDataRow("select top 1 * from [wenzhang] where wenzhangid>" + wenzhangid + " and id1=4 order by wenzhangid asc");
                 if (thedr != null)
                 {
                     t1 = thedr["title"].ToString();
@@ -78,7 +78,7 @@ public partial class newsshow : System.Web.UI.Page
                 {
                     href1 = "javascript:;";
                 }
-                thedr = sqldata.GetDataRow("select top 1 * from [wenzhang] where wenzhangid<" + tel + " and id1=4 order by wenzhangid desc");
+                thedr = sqldata.GetDataRow("select top 1 * from [wenzhang] where wenzhangid<" + wenzhangid + " and id1=4 order by wenzhangid desc");
                 if (thedr != null)
                 {
                     t2 = thedr["title"].ToString();

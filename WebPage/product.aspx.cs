@@ -88,12 +88,12 @@ public partial class product : System.Web.UI.Page
 
                                         
                     pageurl = "product";
-	                 string unixPageIndex = Request["pageno"];
-	                 if (!string.IsNullOrEmpty(unixPageIndex))
+	                 string pageno = Request["pageno"];
+	                 if (!string.IsNullOrEmpty(pageno))
 	                 {
 		                  try
 		                  {
-			               pageIndex = Convert.ToInt32(unixPageIndex);
+			               pageIndex = Convert.ToInt32(pageno);
 		                  }
 		                  catch
 		                  {

@@ -12,13 +12,13 @@ public partial class show : System.Web.UI.Page
     Lucky sqldata = new Lucky();
     protected void Page_Load(object sender, EventArgs e)
     {
-        string kid, kid2, table_Id;
-        kid = "0";
-        kid2 = "1";
+        string wenzhangid, id1, table;
+        wenzhangid = "0";
+        id1 = "1";
 
         string sql = "select * from wenzhang where wenzhangid>0";
-        table_Id = Request["table"];
-        if (table_Id == "class")
+        table = Request["table"];
+        if (table == "class")
         {
             sql = "select * from [class]";
             DataSet dset = sqldata.GetDs(sql, "temp");
@@ -31,19 +31,19 @@ public partial class show : System.Web.UI.Page
             }
             Response.End();
         }
-        if (table_Id == "wenzhang")
+        if (table == "wenzhang")
         {
 
-            kid2 = sqldata.Zero(Request["id1"]);
+            id1 = sqldata.Zero(Request["id1"]);
             int id1Value;
-            if (kid2 != "0" && int.TryParse(kid2, out id1Value))
+            if (id1 != "0" && int.TryParse(id1, out id1Value))
             {
                 sql = sql + " and id1=" + id1Value;
             }
 
-            kid = sqldata.Zero(Request["wenzhangid"]);
+            wenzhangid = sqldata.Zero(Request["wenzhangid"]);
             int wenzhangIdValue;
-            if (kid != "0" && int.TryParse(kid, out wenzhangIdValue))
+            if (wenzhangid != "0" && int.TryParse(wenzhangid, out wenzhangIdValue))
             {
                 sql = sql + " and wenzhangid>=" + wenzhangIdValue;
             }

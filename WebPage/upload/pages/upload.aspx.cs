@@ -33,7 +33,7 @@ public partial class upload : System.Web.UI.Page
 
 
             //定义上传路径
-            string path = Server.MapPath("../../upload/").ToString();
+            string path = Server.MapPath("../../upload/");
             //返回完整的文件名
             string FileName = System.IO.Path.GetFileName(Request.Files[i].FileName);
             //检测文件名是否存在，因为上传时候可能不选择文件名，都按照默认值
