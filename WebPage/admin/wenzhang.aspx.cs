@@ -136,16 +136,16 @@ public partial class admin_wenzhang : System.Web.UI.Page
     }
     protected void Btndel_Click(object sender, EventArgs e)
     {
-        string dh = Request["id"];
-        if (!string.IsNullOrEmpty(dh))
+        string idList = Request["id"];
+        if (!string.IsNullOrEmpty(idList))
         {
-            string[] ids = dh.Split(',');
+            string[] ids = idList.Split(',');
             for (int i = 0; i < ids.Length; i++)
             {
                 ids[i] = int.Parse(ids[i].Trim()).ToString();
             }
-            dh = string.Join(",", ids);
-            sqldata.AddData("delete from wenzhang where wenzhangid in(" + dh + ")");
+            idList = string.Join(",", ids);
+            sqldata.AddData("delete from wenzhang where wenzhangid in(" + idList + ")");
 
         }
 

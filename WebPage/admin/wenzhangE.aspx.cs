@@ -107,10 +107,6 @@ public partial class admin_wenzhangE : System.Web.UI.Page
 
     protected void Btn_Click(object sender, EventArgs e)
     {
-        if (Id1.Items.Count > 0)
-        {
-            string tempvalue = Id1.SelectedValue;
-        }
         string id1 = classid;
 
         string id2 = Id1.SelectedValue;
@@ -277,14 +273,14 @@ public partial class admin_wenzhangE : System.Web.UI.Page
         {
             flagStr = flagStr + "　";
         }
-        string strSort = "id=" + pId + "";
-        string strNameValue = "ordernumber desc,classid asc";
-        DataRow[] aa = dataSource.Tables[0].Select(strSort, strNameValue);
+        string strWhere = "id=" + pId + "";
+        string orderstring = "ordernumber desc,classid asc";
+        DataRow[] rows = dataSource.Tables[0].Select(strWhere, orderstring);
 
-        for (int i = 0; i < aa.Length; i++)
+        for (int i = 0; i < rows.Length; i++)
         {
-            strCategoryOptions = strCategoryOptions + "<option value='" + aa[i]["classid"].ToString() + "'>" + flagStr + objStr + aa[i]["classname"].ToString() + "</option>\r\n";
-            strCategoryOptions += getChildSelectOptions(dataSource, aa[i]["classid"].ToString(), flagStr);
+            strCategoryOptions = strCategoryOptions + "<option value='" + rows[i]["classid"].ToString() + "'>" + flagStr + objStr + rows[i]["classname"].ToString() + "</option>\r\n";
+            strCategoryOptions += getChildSelectOptions(dataSource, rows[i]["classid"].ToString(), flagStr);
         }
         return strCategoryOptions;
     }

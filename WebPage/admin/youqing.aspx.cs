@@ -32,7 +32,6 @@ public class admin_youqing : System.Web.UI.Page, System.Web.SessionState.IRequir
 
         if (!IsPostBack)
         {
-            string id = Request["id"];
             string strQuery = "select * from [youqing] order by lb asc, ordernumber desc,youqingid desc";
             DataSet ds = sqldata.GetDs(strQuery, "temp");
             RepeaterN.DataSource = ds;
